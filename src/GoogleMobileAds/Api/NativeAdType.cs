@@ -1,0 +1,11 @@
+using GoogleMobileAds.Common;
+
+namespace GoogleMobileAds.Api
+{
+    using UnityEngine;
+
+    public enum NativeAdType
+    {
+        CustomTemplate = 0
+    }
+}
