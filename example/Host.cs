@@ -223,17 +223,13 @@ public class Host
 	public string State()
 	{
 		GameObject[] panels = { splashScreen, Game.PanelGameSet, Game.PanelRateDialog, Game.PanelGameNews, Game.PanelShop, Game.PanelGameOver, Game.PanelLoadingAd };
-		List<string> shown = panels.Where(panel => panel.activeSelf).Select(panel => panel.name).ToList();
-		if (splashScreen.activeSelf)
-		{
-			shown[0] += " (alpha " + splashScreen.GetComponent<CanvasRenderer>().GetAlpha().ToString("0.00", CultureInfo.InvariantCulture) + ")";
-		}
+		List<GameObject> shown = panels.Where(panel => panel.activeSelf).ToList();
 		if (Game.PanelShop.activeSelf && restorePurchasesTutorial.activeSelf)
 		{
-			shown.Add(restorePurchasesTutorial.name);
+			shown.Add(restorePurchasesTutorial);
 		}
-		string state = "panels: " + string.Join(", ", shown) + "\n";
-		foreach (Text text in windowTexts.Where(window => window.Key.activeSelf && (window.Key != restorePurchasesTutorial || Game.PanelShop.activeSelf)).SelectMany(window => window.Value).Where(text => text.text != null))
+		string state = "panels: " + string.Join(", ", shown.Select(panel => panel != splashScreen ? panel.name : panel.name + " (alpha " + panel.GetComponent<CanvasRenderer>().GetAlpha().ToString("0.00", CultureInfo.InvariantCulture) + ")")) + "\n";
+		foreach (Text text in shown.Where(windowTexts.ContainsKey).SelectMany(panel => windowTexts[panel]).Where(text => text.text != null))
 		{
 			state += "  " + text.gameObject.name + ": " + text.text.Replace("\n", " ") + "\n";
 		}
