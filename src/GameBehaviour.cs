@@ -602,6 +602,7 @@ public class GameBehaviour : MonoBehaviour {
 			}
 			else
 			{
+				AdInterstitial.Destroy ();
 				RequestInterstitial ();
 				DestroyCurrentBottle ();
 				showGameOverWindow ();
@@ -622,6 +623,7 @@ public class GameBehaviour : MonoBehaviour {
 			}
 			else
 			{
+				AdInterstitial.Destroy ();
 				RequestInterstitial ();
 				DestroyCurrentBottle ();
 				showGameOverWindow ();

@@ -21,4 +21,9 @@ public class ChecksumKeyAttribute : Attribute {
 		public bool NoAdsEnabled {get {return noAdsEnabled;} set {noAdsEnabled = value;}}
 
 		public string Checksum {get {return checksum;} set {checksum = value;}}
+
+		public SavegameData Clone()
+		{
+			return (SavegameData)MemberwiseClone();
+		}
 	}

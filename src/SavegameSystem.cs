@@ -1,4 +1,5 @@
 using System.IO;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Reflection;
 using System.Linq;
@@ -93,8 +94,17 @@ public class SavegameSystem {
         if(File.Exists(GetSaveFilePath()))
         {
             BinaryFormatter binaryFormatter = new BinaryFormatter();
+            binaryFormatter.Binder = new SavegameBinder();
             FileStream serializationFile = File.Open(GetSaveFilePath(), FileMode.Open);
-            savedGames = (List<SavegameData>)binaryFormatter.Deserialize(serializationFile);
+            try
+            {
+                savedGames = (List<SavegameData>)binaryFormatter.Deserialize(serializationFile);
+            }
+            catch
+            {
+                serializationFile.Close();
+                throw;
+            }
             if (checkSaveFileIntegrity)
             {
                 foreach(SavegameData saveGame in savedGames)
@@ -161,7 +171,7 @@ public class SavegameSystem {
     {
         if (savedGames != null)
         {
-            savedGames.Add(saveGame);
+            savedGames.Add(saveGame.Clone());
             return savedGames.Count-1;
         }
         else
@@ -175,7 +185,7 @@ public class SavegameSystem {
     {
         if (savedGames != null)
         {
-            savedGames[saveSlot] = saveGame;
+            savedGames[saveSlot] = saveGame.Clone();
         }
         else
         {
@@ -234,7 +244,7 @@ public class SavegameSystem {
             if (saveSlot >= 0 && savedGames.Count - 1 >= saveSlot)
             {
                 currentSaveSlot = saveSlot;
-                currentGameData = (SavegameData)savedGames[currentSaveSlot];
+                currentGameData = savedGames[currentSaveSlot].Clone();
             }
         }
         else
@@ -280,6 +290,10 @@ public class SavegameSystem {
             if (saveSlot == currentSaveSlot)
             {
                 currentSaveSlot = -1; 
+            }
+            else if (saveSlot < currentSaveSlot)
+            {
+                currentSaveSlot--;
             }
         }
         else
@@ -353,5 +367,21 @@ public class SavegameSystem {
     public int SavegamesCount()
     {
         return (savedGames != null) ? savedGames.Count : -1;
+    }
+
+    /// <summary>
+    /// Lets the save file's reader build only the types a save file holds
+    /// </summary>
+    private class SavegameBinder : SerializationBinder
+    {
+        public override System.Type BindToType(string assemblyName, string typeName)
+        {
+            System.Type type = System.Type.GetType(typeName + ", " + assemblyName);
+            if (type != typeof(List<SavegameData>) && type != typeof(SavegameData))
+            {
+                throw new SerializationException("A save file does not hold " + typeName);
+            }
+            return type;
+        }
     }
 }

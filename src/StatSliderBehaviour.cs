@@ -50,11 +50,11 @@ public class StatSliderBehaviour : MonoBehaviour {
 		{
 			if(StatSlider.value  > percentage)
 			{
-				StatSlider.value --;
+				StatSlider.value = Mathf.Max(StatSlider.value - 1, percentage);
 			}
 			else if(StatSlider.value < percentage)
 			{
-				StatSlider.value ++;
+				StatSlider.value = Mathf.Min(StatSlider.value + 1, percentage);
 			}
 
 			StatSliderFill.color = Color.Lerp(ColorOnLow, ColorOnHigh, StatSlider.value/100);

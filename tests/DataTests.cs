@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Runtime.Serialization;
+using System.Runtime.Serialization.Formatters.Binary;
 using UnityEngine;
 using Xunit;
 
@@ -76,6 +79,37 @@ public class DataTests : DataFolderTests
 		loaded.LoadFirst();
 		Assert.Equal(0x7F020304, loaded.CurrentGameData.Coins);
 		Assert.False(loaded.IsSaveIntegrityOk(loaded.CurrentGameData));
+	}
+
+	[Fact]
+	public void RestoreUndoesEditsAndDeletingALowerSlotKeepsTheCurrentGame()
+	{
+		SavegameSystem system = new SavegameSystem();
+		system.Save(true);
+		system.CurrentGameData = new SavegameData { Coins = 4 };
+		system.Save(true);
+		system.Load(1);
+		system.CurrentGameData.Coins = 6;
+		system.RestoreCurrentData();
+		Assert.Equal(4, system.CurrentGameData.Coins);
+
+		system.Delete(0);
+		system.CurrentGameData.Coins = 8;
+		system.Save();
+		system.Load(0);
+		Assert.Equal(8, system.CurrentGameData.Coins);
+	}
+
+	[Fact]
+	public void ASaveFileHoldingOtherTypesIsNotRead()
+	{
+		SavegameSystem system = new SavegameSystem();
+		Directory.CreateDirectory(system.GetSaveFolderPath());
+		using (FileStream file = File.Create(system.GetSaveFilePath()))
+		{
+			new BinaryFormatter().Serialize(file, new List<string> { "Coins" });
+		}
+		Assert.Throws<SerializationException>(() => system.RetrieveSavedGames());
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Stand-in for Unity's UnityEngine: vectors, rotations and colours
+// Stand-in for Unity's UnityEngine: vectors, rotations, colours and Mathf
 using System;
 using System.Globalization;
 using System.Linq;
@@ -48,6 +48,19 @@ namespace UnityEngine
 		{
 			t = Math.Clamp(t, 0, 1);
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
+		}
+	}
+
+	public static class Mathf
+	{
+		public static float Min(float a, float b)
+		{
+			return Math.Min(a, b);
+		}
+
+		public static float Max(float a, float b)
+		{
+			return Math.Max(a, b);
 		}
 	}
 
