@@ -404,7 +404,7 @@ public class GameBehaviour : MonoBehaviour {
 		{
 			currentTrack = selectedMusic;
 
-			AudioSource gameMusicAudioSource = (AudioSource)GameObject.FindGameObjectWithTag ("GameBehaviour").GetComponent <AudioSource>();
+			AudioSource gameMusicAudioSource = GameObject.FindGameObjectWithTag ("GameBehaviour").GetComponent <AudioSource>();
 			gameMusicAudioSource.clip = selectedMusic;
 			gameMusicAudioSource.Play ();
 		}

@@ -318,7 +318,7 @@ public class SavegameSystem {
             sb.Append(p.GetValue(save,null));
         }
         key = sb.ToString();
-        return System.BitConverter.ToString(new MD5CryptoServiceProvider().ComputeHash(Encoding.ASCII.GetBytes(key))).Replace("-",string.Empty).ToLower(); ;
+        return System.BitConverter.ToString(new MD5CryptoServiceProvider().ComputeHash(Encoding.ASCII.GetBytes(key))).Replace("-",string.Empty).ToLower();
     }
 
     /// <summary>

@@ -39,7 +39,7 @@ public class Stage {
 
     public Sprite getSprite()
     {
-        return (Sprite)Resources.Load<Sprite>(spriteResName);
+        return Resources.Load<Sprite>(spriteResName);
     }
 
     public AudioClip getMusic()
