@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// the jobs of the game, each through the scene that the example builds
+// what the game does, each through the scene that the example builds
 public class SceneTests : DataFolderTests
 {
 	private readonly StringWriter output = new StringWriter();
